@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AbilityAnimations : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
