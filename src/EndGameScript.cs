@@ -52,8 +52,8 @@ public class EndGameScript : MonoBehaviour {
     public void Home() {
         MainScript.instance.MainMenu.SetActive(true);
         MainScript.instance.EndGameScreen.SetActive(false);
-        MainScript.instance.MainMusic.SetActive(true);
-        MainScript.instance.GameMusic.SetActive(false);
+        SoundScript.instance.MainMusic.SetActive(true);
+        SoundScript.instance.GameMusic.SetActive(false);
 
         int freePlays = int.Parse(PlayerPrefs.GetString("FREESPINS", "0"));
         long timePlayed = long.Parse(PlayerPrefs.GetString("TIMEPLAYED", "0"));

@@ -17,9 +17,9 @@ public class ItemBuffScript : MonoBehaviour {
 
     public void Set()
     {
-        potion = false;
-        sword = false;
-        cupcake = false;
+        this.potion = false;
+        this.sword = false;
+        this.cupcake = false;
         int potion = int.Parse(PlayerPrefs.GetString("POTION", "0"));
         int sword = int.Parse(PlayerPrefs.GetString("SWORD", "0"));
         int cupcake = int.Parse(PlayerPrefs.GetString("CUPCAKE", "0"));
