@@ -153,9 +153,14 @@ namespace UnityEngine
             }
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component
         {
-            T c = new T();
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(System.Type type)
+        {
+            Component c = (Component)System.Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
             return c;
@@ -164,6 +169,11 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return components.OfType<T>().FirstOrDefault();
+        }
+
+        public Component GetComponent(System.Type type)
+        {
+            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         // Like the engine's, only objects active in the hierarchy are searched.
