@@ -95,7 +95,7 @@ public class SpinWheelScript : MonoBehaviour
     
     public void Spin()
     {
-	// The else branch also runs when spins remain but the wheel is still turning.
+	// A press while the wheel still turns does nothing; OutOfSpins is for no spin left.
 	if (availableSpins > 0 && rotation == 0)
 	{
 	    availableSpins--;
@@ -105,7 +105,7 @@ public class SpinWheelScript : MonoBehaviour
 	    rotation = UnityEngine.Random.Range(0.75f, 1f) * 40f;
 	    rotateSound = 0f;
 	    soundCount = 0;
-	} else
+	} else if (rotation == 0)
 	{
 	    OutOfSpins.SetActive(true);
 	}
