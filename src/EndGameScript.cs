@@ -24,6 +24,10 @@ public class EndGameScript : MonoBehaviour {
     {
         if (!extraLifeUsed)
         {
+            extraLifeUsed = true;
+            MainScript.instance.EndGameScreen.SetActive(false);
+            MainScript.instance.isPlaying = true;
+            SkinManager.UpdateSkins();
         }
     }
 

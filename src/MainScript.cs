@@ -25,9 +25,49 @@ public class MainScript : MonoBehaviour {
     public static float velocity;
     public static Vector3 SnowballPosition_Trail;
 
+    float startTime;
+
     void Awake()
     {
         instance = this;
+    }
+
+    public void StartGame()
+    {
+        MainMenu.SetActive(false);
+        SoundScript.instance.MainMusic.SetActive(false);
+        SoundScript.instance.GameMusic.SetActive(true);
+        snowmenHit = 0;
+        crystalsPickedUp = 0;
+        treesHit = 0;
+        totalDisplacement = Vector3.zero;
+        EndGameScript.instance.extraLifeUsed = false;
+        startTime = Time.time;
+        isPlaying = true;
+        ItemBuffScript.instance.Set();
+        SkinManager.UpdateSkins();
+    }
+
+    public void Pause()
+    {
+        paused = !paused;
+    }
+
+    public void EndGame()
+    {
+        isPlaying = false;
+        SkinManager.HideAllSkins();
+        // A run that goes on after its extra life is one game, its time counted once.
+        if (!EndGameScript.instance.extraLifeUsed)
+        {
+            long gamesPlayed = long.Parse(PlayerPrefs.GetString("GAMES PLAYED", "0")) + 1;
+            PlayerPrefs.SetString("GAMES PLAYED", gamesPlayed.ToString());
+        }
+        long timePlayed = long.Parse(PlayerPrefs.GetString("TIMEPLAYED", "0")) + (long)(Time.time - startTime);
+        PlayerPrefs.SetString("TIMEPLAYED", timePlayed.ToString());
+        startTime = Time.time;
+        EndGameScreen.SetActive(true);
+        EndGameScript.instance.UpdateText();
     }
 
     public void SummonPingu()
