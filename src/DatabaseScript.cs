@@ -112,27 +112,23 @@ public class DatabaseScript : MonoBehaviour
             if (names.Contains(username))
             {
                 int index1 = 0;
-                int index2 = 0;
                 for (int a = 0; a < names.Count; a++)
                 {
                     if (names[a] == username)
                     {
                         index1 = a;
                     }
-                    else if (names[a] == username)
-                    {
-                        index2 = a;
-                        break;
-                    }
                 }
                 IEnumerator e = null;
-                if (values[index1] > values[index2])
+                if (values[index1] > value)
                 {
-                    e = RemoveScore(removeIDs[index2]);
+                    e = RemoveScore(fullName);
                 }
                 else
                 {
                     e = RemoveScore(removeIDs[index1]);
+                    removeIDs[index1] = fullName;
+                    values[index1] = value;
                 }
 
                 while (e.MoveNext())

@@ -17,4 +17,10 @@ public class ScoreDisplayScript : MonoBehaviour {
             }
         }
     }
+
+    public void Inspect(int row)
+    {
+        string[] pieces = playerScores[row].username.Split(',');
+        InspectScript.instance.OpenInspect(pieces[0], row + 1, long.Parse(pieces[2]), long.Parse(pieces[3]), long.Parse(pieces[4]));
+    }
 }
