@@ -67,10 +67,6 @@ namespace UnityEngine
         // Awake once, then OnEnable, for every script that has just become active in the hierarchy.
         internal static void Wake(GameObject g)
         {
-            if (SceneManagement.SceneManager.building)
-            {
-                return;
-            }
             foreach (MonoBehaviour m in g.GetComponentsInChildren<MonoBehaviour>())
             {
                 if (!m.awoken)
@@ -440,7 +436,6 @@ namespace UnityEngine.SceneManagement
         // Filled by the host: scene i is built by scenes[i].
         public static List<System.Action> scenes = new List<System.Action>();
         internal static AsyncOperation pending;
-        internal static bool building;
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
@@ -456,9 +451,7 @@ namespace UnityEngine.SceneManagement
             {
                 g.Remove();
             }
-            building = true;
             scenes[sceneBuildIndex]();
-            building = false;
             Engine.scene = sceneBuildIndex;
             foreach (GameObject g in Engine.roots.ToList())
             {
