@@ -39,6 +39,7 @@ public class DatabaseScript : MonoBehaviour
         {
             Debug.Log(www.downloadHandler.text);
         }
+        www.Dispose();
 
     }
 
@@ -56,6 +57,11 @@ public class DatabaseScript : MonoBehaviour
             yield return null;
         }
         yield return null;
+        if (www.isNetworkError || www.isHttpError)
+        {
+            Debug.LogError("www - " + www.error);
+        }
+        www.Dispose();
     }
 
     public void DownloadHighscores()
@@ -82,6 +88,7 @@ public class DatabaseScript : MonoBehaviour
             }
             yield return null;
         }
+        www.Dispose();
         www = UnityWebRequest.Get(webURL + publicCode + "/pipe/");
         async = www.SendWebRequest();
         while (!async.isDone)
@@ -93,6 +100,7 @@ public class DatabaseScript : MonoBehaviour
         {
             getHighScores(www.downloadHandler.text);
         }
+        www.Dispose();
     }
 
     IEnumerator removeDuplicates(string text)

@@ -501,6 +501,10 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 
     public class DownloadHandler
