@@ -52,38 +52,36 @@ public class ItemAlgorithmScript : MonoBehaviour {
         Descrip_Size = "Start Size: " + (int)sizeCalc + " ft";
 
         float multMath = ((Bonus_Multiplier - 1) * 100);
-        string multMathString = multMath.ToString("0.00") + "%";
-        Descrip_Multiplier = "Increased by: " + multMathString;
+        string valueString = multMath.ToString("0.00") + "%";
+        Descrip_Multiplier = "Increased by: " + valueString;
 
-        float penguMath = (Bonus_Snowmen / 0.3f);
-        multMathString = (penguMath * 100).ToString("0.00") + "%";
-        Descrip_Snowmen = "Increased by: " + multMathString;
+        float snowmenMath = (Bonus_Snowmen / 0.3f);
+        valueString = (snowmenMath * 100).ToString("0.00") + "%";
+        Descrip_Snowmen = "Increased by: " + valueString;
 
-        float crystMath = Bonus_Crystals * 100;
-        multMathString = crystMath.ToString("0.00") + "%";
-        Descrip_Crystals = "Chance: " + multMathString;
+        float value = Bonus_Crystals * 100;
+        valueString = value.ToString("0.00") + "%";
+        Descrip_Crystals = "Chance: " + valueString;
 
-        crystMath = (Bonus_Gifts * 100) / 5.5f;
-        multMathString = crystMath.ToString("0.00") + "%";
-        Descrip_Gifts = "Chance: " + multMathString;
+        value = (Bonus_Gifts * 100) / 5.5f;
+        valueString = value.ToString("0.00") + "%";
+        Descrip_Gifts = "Chance: " + valueString;
 
-        multMathString = (Item_PenguinPwr * 100).ToString("0.00") + "%";
-        Descrip_PenguinPwr = "Chance: " + multMathString;
+        valueString = (Item_PenguinPwr * 100).ToString("0.00") + "%";
+        Descrip_PenguinPwr = "Chance: " + valueString;
 
-        crystMath = Item_Magnet * 5;
-        multMathString = crystMath.ToString("0.00");
-        Descrip_Magnet = "Pull Speed: " + multMathString;
+        value = Item_Magnet * 5;
+        valueString = value.ToString("0.00");
+        Descrip_Magnet = "Pull Speed: " + valueString;
 
-        crystMath = Item_FrostArmor * 100;
-        multMathString = crystMath.ToString("0.00") + "%";
-        Descrip_FrostArmor = "Reduction: " + multMathString;
+        value = Item_FrostArmor * 100;
+        valueString = value.ToString("0.00") + "%";
+        Descrip_FrostArmor = "Reduction: " + valueString;
 
-        crystMath = Item_Snowglobe / 3001;
-        multMathString = crystMath.ToString("0.00") + "%";
-        Descrip_Snowglobe = "Chance: " + multMathString;
+        value = Item_Snowglobe / 3001;
+        valueString = value.ToString("0.00") + "%";
+        Descrip_Snowglobe = "Chance: " + valueString;
 
-        crystMath = Item_Snowshard;
-        multMathString = crystMath.ToString();
         Descrip_Snowshard = "Max Shards: " + Item_Snowshard;
 
         Descrip_Snowflake = "Count: " + Powerup_Snowflake;
@@ -132,8 +130,8 @@ public class ItemAlgorithmScript : MonoBehaviour {
         int multiplier = int.Parse(PlayerPrefs.GetString("MULTIPLIER COUNT", "0"));
         Bonus_Multiplier = 1f + ((float)System.Math.Pow(0.0135f * multiplier, 0.55));
 
-        int penguins = int.Parse(PlayerPrefs.GetString("SNOWMEN COUNT", "0"));
-        Bonus_Snowmen = ((float)System.Math.Pow(0.006f * penguins, 0.56f));
+        int snowmen = int.Parse(PlayerPrefs.GetString("SNOWMEN COUNT", "0"));
+        Bonus_Snowmen = ((float)System.Math.Pow(0.006f * snowmen, 0.56f));
 
         int crystal = int.Parse(PlayerPrefs.GetString("CRYSTAL COUNT", "0"));
         Bonus_Crystals = (float)System.Math.Pow(0.011f * crystal, 1.10f);
