@@ -40,9 +40,9 @@ public class SpinWheelScript : MonoBehaviour
 	    wheel.transform.Rotate(new Vector3(0f, 0f, rotation));
 	    // Slowdown grows with speed: starting at 40, the first frame turns 40 degrees and then
 	    // cuts the speed by 0.74.
-	    float velocity = 0.02f + 0.018f * rotation;
-	    rotation -= velocity;
-	    rotateSound += velocity;
+	    float slowdown = 0.02f + 0.018f * rotation;
+	    rotation -= slowdown;
+	    rotateSound += slowdown;
 
 	    // Plays at most one tick per frame, one for each whole degree of accumulated slowdown.
 	    if (rotateSound > soundCount)
@@ -76,14 +76,14 @@ public class SpinWheelScript : MonoBehaviour
 
     private void GiveReward()
     {
-	float num = wheel.transform.localRotation.eulerAngles.z;
-	num %= 360;
+	float angle = wheel.transform.localRotation.eulerAngles.z;
+	angle %= 360;
 	// Shifts by half a segment so each 45-degree slice centres on its index, e.g. 350 becomes
 	// 12.5, prize 0, and 100 becomes 122.5, prize 2.
-	num += 22.5f;
-	num %= 360;
+	angle += 22.5f;
+	angle %= 360;
 
-	int reward = (int)(num / 45);
+	int reward = (int)(angle / 45);
 	
 	SpinWheelItem.Set();
 	
