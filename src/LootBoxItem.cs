@@ -295,22 +295,22 @@ public class LootBoxItem : MonoBehaviour
         // Instantiate takes a world position, so localPosition is reset to zero afterwards to
         // centre the effect on the window. Destroy only schedules removal, so the effect can still
         // be moved after that call.
-        GameObject effect = Instantiate(specialEffect01, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
-        Destroy(effect, 1.45f);
-        effect.transform.localPosition = Vector3.zero;
+        GameObject effect01 = Instantiate(specialEffect01, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
+        Destroy(effect01, 1.45f);
+        effect01.transform.localPosition = Vector3.zero;
 
-        GameObject effect_01 = Instantiate(specialEffect02, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
-        Destroy(effect_01, 1.45f);
-        effect_01.transform.localPosition = Vector3.zero;
+        GameObject effect02 = Instantiate(specialEffect02, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
+        Destroy(effect02, 1.45f);
+        effect02.transform.localPosition = Vector3.zero;
 
-        GameObject effect_02 = Instantiate(specialEffect03, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
-        Destroy(effect_02, 1.45f);
-        effect_02.transform.localPosition = Vector3.zero;
+        GameObject effect03 = Instantiate(specialEffect03, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
+        Destroy(effect03, 1.45f);
+        effect03.transform.localPosition = Vector3.zero;
 
-        GameObject effect_03 = Instantiate(specialEffect04, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
+        GameObject effect04 = Instantiate(specialEffect04, Vector3.zero, Quaternion.identity, LootBoxWindow.transform);
         // The fourth effect stays half a second longer than the others, 1.95 seconds against 1.45.
-        Destroy(effect_03, 1.95f);
-        effect_03.transform.localPosition = Vector3.zero;
+        Destroy(effect04, 1.95f);
+        effect04.transform.localPosition = Vector3.zero;
 
     }
 
