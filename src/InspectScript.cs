@@ -29,13 +29,13 @@ public class InspectScript : MonoBehaviour {
         string timeString = string.Empty;
         if(timeplayed > (2 * 60 * 60))
         {
-            timeString = ((int)(timeplayed / (60 * 60))) + " hrs";
+            timeString = (timeplayed / (60 * 60)) + " hrs";
         } else if (timeplayed > (60 * 60))
         {
             timeString = "1 hr";
         } else
         {
-            timeString = ((int)(timeplayed / 60)) + " min";
+            timeString = (timeplayed / 60) + " min";
         }
 
         inspect_TimePlayed.text = "Time Played: " + timeString;
