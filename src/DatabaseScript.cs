@@ -119,24 +119,24 @@ public class DatabaseScript : MonoBehaviour
             string fullName = entryInfo[0];
             if (names.Contains(username))
             {
-                int index1 = 0;
+                int index = 0;
                 for (int a = 0; a < names.Count; a++)
                 {
                     if (names[a] == username)
                     {
-                        index1 = a;
+                        index = a;
                     }
                 }
                 IEnumerator e = null;
-                if (values[index1] > value)
+                if (values[index] > value)
                 {
                     e = RemoveScore(fullName);
                 }
                 else
                 {
-                    e = RemoveScore(removeIDs[index1]);
-                    removeIDs[index1] = fullName;
-                    values[index1] = value;
+                    e = RemoveScore(removeIDs[index]);
+                    removeIDs[index] = fullName;
+                    values[index] = value;
                 }
 
                 while (e.MoveNext())
@@ -163,7 +163,7 @@ public class DatabaseScript : MonoBehaviour
         for (int i = 0; i < entries.Length; i++)
         {
             string[] entryInfo = entries[i].Split(new char[] { '|' });
-            string username = (entryInfo[0]);
+            string username = entryInfo[0];
             long score = long.Parse(entryInfo[1]);
             highscoresList[i] = new Highscore(username, score);
         }
